@@ -1,0 +1,5 @@
+namespace dalrimex.Programme.Core.Bus.Saga;
+
+public static partial class RoomGetAll
+{
+}
