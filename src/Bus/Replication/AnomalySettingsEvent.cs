@@ -15,6 +15,11 @@ public static class AnomalySettingsEvent
         public bool Enabled { get; set; }
 
         public int Order { get; set; }
+
+        public string CreatedBy { get; set; } = string.Empty;
+        public DateTime CreatedAt { get; set; }
+        public string LastModifiedBy { get; set; } = string.Empty;
+        public DateTime LastModifiedAt { get; set; }
     }
 
     /// <summary>

@@ -16,5 +16,9 @@ public static class ClashSettingsEvent
         public TimeOnly FacultyClashDetectionInterval { get; set; }
         public TimeOnly RoomClashDetectionInterval { get; set; }
         public bool IsSpeakerBusySessionTimeSlot { get; set; }
+        public string CreatedBy { get; set; } = string.Empty;
+        public DateTime CreatedAt { get; set; }
+        public string LastModifiedBy { get; set; } = string.Empty;
+        public DateTime LastModifiedAt { get; set; }
     }
 }

@@ -32,9 +32,13 @@ public static class PresentationGetAll
     {
         public Guid Id { get; set; }
 
+        public string Key { get; set; } = string.Empty;
+
         public Guid EventId { get; set; }
 
         public Guid SessionId { get; set; }
+
+        public Guid? AbstractId { get; set; }
 
         public string? ExternalReference { get; set; }
 
@@ -48,7 +52,7 @@ public static class PresentationGetAll
 
         public DateTime? EndDate { get; set; }
 
-        public int Order { get; set; }
+        public int? Order { get; set; }
 
         public string? Title { get; set; }
 
@@ -57,5 +61,12 @@ public static class PresentationGetAll
         public bool IsWithoutTimeSlot { get; set; }
 
         public TimeSpan? Duration { get; set; }
+
+        public string? InternalComment { get; set; }
+
+        public string CreatedBy { get; set; } = string.Empty;
+        public DateTime CreatedAt { get; set; }
+        public string LastModifiedBy { get; set; } = string.Empty;
+        public DateTime LastModifiedAt { get; set; }
     }
 }

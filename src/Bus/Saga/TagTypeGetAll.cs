@@ -33,5 +33,10 @@ public static class TagTypeGetAll
         public int? Min { get; set; }
         public int? Max { get; set; }
         public string? ExternalReference { get; set; }
+        public Domain.TagTypes.ExternalSessionDisplayMode ExternalSessionDisplayMode { get; set; }
+        public string CreatedBy { get; set; } = string.Empty;
+        public DateTime CreatedAt { get; set; }
+        public string LastModifiedBy { get; set; } = string.Empty;
+        public DateTime LastModifiedAt { get; set; }
     }
 }

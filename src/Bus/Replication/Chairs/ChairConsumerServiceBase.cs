@@ -52,8 +52,8 @@ public class ChairConsumerServiceBase<TChair> :
         return entity;
     }
 
-    public virtual async Task<(IEnumerable<IChair> newEntities,
-        IEnumerable<IChair> updateEntities)> AddOrUpdateRangeAsync<
+    public virtual async Task<(IEnumerable<IChair> Added,
+        IEnumerable<IChair> Updated)> AddOrUpdateRangeAsync<
             TMessage, TData>(
                 TMessage message,
                 CancellationToken cancellationToken)

@@ -1,7 +1,6 @@
 using dalrimex.Bus.Replication;
 using dalrimex.Bus.Saga;
 using dalrimex.Bus.Saga.Services;
-using dalrimex.Programme.Core.Services;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;

@@ -3,7 +3,6 @@ using dalrimex.Bus.Replication;
 using dalrimex.Bus.Saga.Services;
 using dalrimex.Programme.Core.Domain.Rooms;
 using MassTransit;
-using static dalrimex.Programme.Core.Bus.Contracts.Rooms.RoomTopology;
 
 namespace dalrimex.Programme.Core.Bus.Replication.Rooms;
 

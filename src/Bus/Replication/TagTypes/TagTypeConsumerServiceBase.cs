@@ -37,7 +37,7 @@ public class TagTypeConsumerServiceBase<TTagType>(DbContext dbContext, IMapper m
         await DbContext.SaveChangesAsync(cancellationToken);
         return entity;
     }
-    public virtual async Task<(IEnumerable<ITagType> Items, IEnumerable<ITagType> UnmatchedItems)> AddOrUpdateRangeAsync<TMessage, TData>(
+    public virtual async Task<(IEnumerable<ITagType> Added, IEnumerable<ITagType> Updated)> AddOrUpdateRangeAsync<TMessage, TData>(
         TMessage message, CancellationToken cancellationToken)
         where TMessage : IDataMessage<TData>
         where TData : ITagType

@@ -1,5 +1,5 @@
 using dalrimex.Bus.Saga;
-using dalrimex.Core.Dtos.Replication;
+using EntityCustomFieldValues = dalrimex.Core.Dtos.Replication.EntityCustomFieldValues;
 
 namespace dalrimex.Programme.Core.Bus.Saga.Presentations;
 

@@ -2,7 +2,6 @@ using System;
 using dalrimex.Core.Interfaces.Entity;
 using dalrimex.Bus.Saga;
 using dalrimex.Programme.Core.Domain.Rooms;
-using dalrimex.Programme.Core.Interfaces.Entity;
 
 namespace dalrimex.Programme.Core.Bus.Saga.Rooms;
 
