@@ -41,12 +41,11 @@ public abstract class PresentationConfiguration<TPresentation>
     {
         // The check constraint limits key to letters, digits, underscore and hyphen with at least
         // one character; "talk_01-a" passes, "talk 01" and an empty key are rejected by the
-        // database. It names the lower-case column key, so it depends on how the Key column name
-        // is emitted.
+        // database. It names the quoted column "Key", as the column is mapped.
         builder.ToTable(
             Table.Name,
             Table.Schema,
-            t => { t.HasCheckConstraint("chk_presentation_key", "key ~ '^[a-zA-Z0-9_\\-]+$'"); });
+            t => { t.HasCheckConstraint("chk_presentation_key", "\"Key\" ~ '^[a-zA-Z0-9_\\-]+$'"); });
         // Kept apart from ToTable so a derived type can choose another table and still reuse the
         // column setup.
         ConfigureEntity(builder);

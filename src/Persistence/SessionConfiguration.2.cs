@@ -21,7 +21,7 @@ namespace dalrimex.Programme.Core.Persistence
             // The key pattern needs at least one character, so an empty string fails. Only ASCII
             // letters, digits, underscores and hyphens pass.
             builder.ToTable(Table.Name, Table.Schema, tableBuilder
-                => tableBuilder.HasCheckConstraint("chk_session_key", "key ~ '^[a-zA-Z0-9_\\-]+$'"));
+                => tableBuilder.HasCheckConstraint("chk_session_key", "\"Key\" ~ '^[a-zA-Z0-9_\\-]+$'"));
 
             ConfigureEntity(builder);
         }
