@@ -120,7 +120,7 @@ public static class BusHost
     /// <summary>
     /// Publishes the message and waits until the bus has consumed it, without a fault.
     /// </summary>
-    public static async Task Consume(this ITestHarness harness, object message, Guid? correlationId = null)
+    public static async Task<IReceivedMessage> Consume(this ITestHarness harness, object message, Guid? correlationId = null)
     {
         var messageId = NewId.NextGuid();
         await harness.Bus.Publish(message, c =>
@@ -129,6 +129,8 @@ public static class BusHost
             c.CorrelationId = correlationId;
         });
         Assert.True(await harness.Consumed.Any(m => m.Context.MessageId == messageId), $"{message.GetType().Name} not consumed");
-        Assert.Null(harness.Consumed.Select(m => m.Context.MessageId == messageId).First().Exception);
+        var consumed = harness.Consumed.Select(m => m.Context.MessageId == messageId).First();
+        Assert.Null(consumed.Exception);
+        return consumed;
     }
 }

@@ -1,0 +1,74 @@
+using AutoMapper;
+using dalrimex.Bus.Saga.Persistence.Base;
+using dalrimex.Programme.Core.Tests.Support;
+using MassTransit.Testing;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace dalrimex.Programme.Core.Tests;
+
+public sealed class SagaTests(Database database) : IClassFixture<Database>
+{
+    /// <summary>
+    /// Each get-all activity upserts the response's list (one row stored already, one new), then the
+    /// saga goes on to its next state.
+    /// </summary>
+    [Fact]
+    public async Task Full_list_responses_are_upserted_and_the_saga_goes_on()
+    {
+        await using var provider = await BusHost.Start(database);
+        var harness = provider.GetRequiredService<ITestHarness>();
+        var mapper = provider.GetRequiredService<IMapper>();
+        foreach (var entity in Case.All)
+        {
+            var (stored, added) = (Guid.NewGuid(), Guid.NewGuid());
+            await Seed(entity, stored);
+
+            await Runs(harness, entity.Response(mapper, "synced", stored, added));
+
+            Assert.Equal(new[] { $"{stored}:synced", $"{added}:synced" }.Order(),
+                (await Stored(entity)).Where(row => row.StartsWith($"{stored}") || row.StartsWith($"{added}")));
+        }
+    }
+
+    /// <summary>
+    /// Each get-all-ids activity deletes exactly the stored rows whose ids the response lacks (an id
+    /// that is not stored changes nothing), and an empty list deletes them all; the saga goes on.
+    /// </summary>
+    [Fact]
+    public async Task Id_list_responses_prune_the_rows_they_lack_and_the_saga_goes_on()
+    {
+        await using var provider = await BusHost.Start(database);
+        var harness = provider.GetRequiredService<ITestHarness>();
+        foreach (var entity in Case.All)
+        {
+            var (kept, dropped, alsoDropped) = (Guid.NewGuid(), Guid.NewGuid(), Guid.NewGuid());
+            await Seed(entity, kept, dropped, alsoDropped);
+
+            await Runs(harness, entity.IdsResponse(kept, Guid.NewGuid()));
+            Assert.Equal([$"{kept}:seeded"], await Stored(entity));
+
+            await Runs(harness, entity.IdsResponse());
+            Assert.Empty(await Stored(entity));
+        }
+    }
+
+    private static async Task Runs(ITestHarness harness, object response)
+    {
+        var saga = Guid.NewGuid();
+        await harness.Consume(response, saga);
+        Assert.NotNull(await harness.GetSagaStateMachineHarness<SyncStateMachine, SagaState>().Exists(saga, m => m.Synced));
+    }
+
+    private async Task Seed(Case entity, params Guid[] ids)
+    {
+        await using var context = database.Context();
+        context.AddRange(ids.Select(id => entity.Sample(id, "seeded")));
+        await context.SaveChangesAsync();
+    }
+
+    private async Task<string[]> Stored(Case entity)
+    {
+        await using var context = database.Context();
+        return await entity.Stored(context);
+    }
+}
