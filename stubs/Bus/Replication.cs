@@ -12,12 +12,12 @@ namespace dalrimex.Bus.Replication;
 public abstract class MessageConsumerBase<TMessage, TResult> : IConsumer<TMessage>
     where TMessage : class
 {
+    /// <summary>
+    /// The library's consumers hand on the saga bus context that they receive; nothing of it is read.
+    /// </summary>
     protected MessageConsumerBase(SagaBusContext sagaBusContext)
     {
-        SagaBusContext = sagaBusContext;
     }
-
-    protected SagaBusContext SagaBusContext { get; }
 
     public abstract Task<TResult> Consume(ConsumeContext<TMessage> context);
 
