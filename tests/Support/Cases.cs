@@ -76,7 +76,7 @@ public abstract class Case(Type events, Type getAll, Type service)
     /// The library's event of the given kind (Created, Updated, Deleted) for a sample row.
     /// </summary>
     public object Event(IMapper mapper, string kind, Guid id, string label) =>
-        mapper.Map(Sample(id, label), Sample(id, label).GetType(), events.GetNestedType(kind)!);
+        Map(mapper, Sample(id, label), events.GetNestedType(kind)!);
 
     /// <summary>
     /// The library's bulk event of the given kind (BulkCreated, ...) holding an event for each id.
@@ -86,9 +86,11 @@ public abstract class Case(Type events, Type getAll, Type service)
 
     public object Response(IMapper mapper, string label, params Guid[] ids) =>
         WithData(getAll.GetNestedType("Response")!,
-            ids.Select(id => mapper.Map(Sample(id, label), Sample(id, label).GetType(), getAll.GetNestedType("Data")!)));
+            ids.Select(id => Map(mapper, Sample(id, label), getAll.GetNestedType("Data")!)));
 
     public object IdsResponse(params Guid[] ids) => WithData(getAll.GetNestedType("IdsResponse")!, ids.Cast<object>());
+
+    private static object Map(IMapper mapper, object sample, Type message) => mapper.Map(sample, sample.GetType(), message);
 
     private static object WithData(Type messageType, IEnumerable<object> items)
     {
