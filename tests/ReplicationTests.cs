@@ -36,18 +36,18 @@ public sealed class ReplicationTests(Database database) : IClassFixture<Database
         var (a, b, c) = (Guid.NewGuid(), Guid.NewGuid(), Guid.NewGuid());
 
         await harness.Consume(entity.Event(mapper, "Created", a, "created"));
-        Assert.Equal([$"{a}:created"], await Stored(entity, a));
+        Assert.Equal([$"{a}:created"], await entity.Stored(database, a));
         await harness.Consume(entity.Event(mapper, "Updated", a, "updated"));
-        Assert.Equal([$"{a}:updated"], await Stored(entity, a));
+        Assert.Equal([$"{a}:updated"], await entity.Stored(database, a));
         await harness.Consume(entity.Event(mapper, "Deleted", a, ""));
-        Assert.Empty(await Stored(entity, a));
+        Assert.Empty(await entity.Stored(database, a));
 
         await harness.Consume(entity.BulkEvent(mapper, "Created", "created", b, c));
-        Assert.Equal(new[] { $"{b}:created", $"{c}:created" }.Order(), await Stored(entity, b, c));
+        Assert.Equal(new[] { $"{b}:created", $"{c}:created" }.Order(), await entity.Stored(database, b, c));
         await harness.Consume(entity.BulkEvent(mapper, "Updated", "updated", b, c));
-        Assert.Equal(new[] { $"{b}:updated", $"{c}:updated" }.Order(), await Stored(entity, b, c));
+        Assert.Equal(new[] { $"{b}:updated", $"{c}:updated" }.Order(), await entity.Stored(database, b, c));
         await harness.Consume(entity.BulkEvent(mapper, "Deleted", "", b, c));
-        Assert.Empty(await Stored(entity, b, c));
+        Assert.Empty(await entity.Stored(database, b, c));
     }
 
     [Fact]
@@ -95,7 +95,7 @@ public sealed class ReplicationTests(Database database) : IClassFixture<Database
 
             Assert.Equal([$"{unknown}:new"], ((IEnumerable<object>)result[0]!).Select(entity.State));
             Assert.Equal([$"{known}:new"], ((IEnumerable<object>)result[1]!).Select(entity.State));
-            Assert.Equal(new[] { $"{known}:new", $"{unknown}:new" }.Order(), await Stored(entity, known, unknown));
+            Assert.Equal(new[] { $"{known}:new", $"{unknown}:new" }.Order(), await entity.Stored(database, known, unknown));
         }
     }
 
@@ -113,7 +113,7 @@ public sealed class ReplicationTests(Database database) : IClassFixture<Database
 
             Assert.Equal(true, await Call(service, "RemoveAsync", [Guid.NewGuid()]));
             Assert.Equal(true, await Call(service, "RemoveRangeAsync", [new[] { Guid.NewGuid() }]));
-            Assert.Equal([$"{kept}:kept"], await Stored(entity, kept));
+            Assert.Equal([$"{kept}:kept"], await entity.Stored(database, kept));
         }
     }
 
@@ -143,11 +143,5 @@ public sealed class ReplicationTests(Database database) : IClassFixture<Database
     {
         await using var context = database.Context();
         return context.Set<SessionTemplate>().Where(t => ids.Contains(t.Id)).ToList();
-    }
-
-    private async Task<string[]> Stored(Case entity, params Guid[] ids)
-    {
-        await using var context = database.Context();
-        return (await entity.Stored(context)).Where(row => ids.Any(id => row.StartsWith(id.ToString()))).ToArray();
     }
 }

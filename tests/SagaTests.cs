@@ -26,7 +26,7 @@ public sealed class SagaTests(Database database) : IClassFixture<Database>
             await Runs(harness, entity.Response(mapper, "synced", stored, added));
 
             Assert.Equal(new[] { $"{stored}:synced", $"{added}:synced" }.Order(),
-                (await Stored(entity)).Where(row => row.StartsWith($"{stored}") || row.StartsWith($"{added}")));
+                await entity.Stored(database, stored, added));
         }
     }
 
@@ -45,10 +45,10 @@ public sealed class SagaTests(Database database) : IClassFixture<Database>
             await Seed(entity, kept, dropped, alsoDropped);
 
             await Runs(harness, entity.IdsResponse(kept, Guid.NewGuid()));
-            Assert.Equal([$"{kept}:seeded"], await Stored(entity));
+            Assert.Equal([$"{kept}:seeded"], await entity.Stored(database));
 
             await Runs(harness, entity.IdsResponse());
-            Assert.Empty(await Stored(entity));
+            Assert.Empty(await entity.Stored(database));
         }
     }
 
@@ -64,11 +64,5 @@ public sealed class SagaTests(Database database) : IClassFixture<Database>
         await using var context = database.Context();
         context.AddRange(ids.Select(id => entity.Sample(id, "seeded")));
         await context.SaveChangesAsync();
-    }
-
-    private async Task<string[]> Stored(Case entity)
-    {
-        await using var context = database.Context();
-        return await entity.Stored(context);
     }
 }

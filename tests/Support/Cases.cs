@@ -68,9 +68,15 @@ public abstract class Case(Type events, Type getAll, Type service)
     public abstract string State(object entity);
 
     /// <summary>
-    /// "id:label" of every stored row, in order.
+    /// "id:label" of the stored rows with the given ids, or of every stored row when none is given, in order.
     /// </summary>
-    public abstract Task<string[]> Stored(DbContext context);
+    public async Task<string[]> Stored(Database database, params Guid[] ids)
+    {
+        await using var context = database.Context();
+        return (await Stored(context)).Where(row => ids.Length == 0 || ids.Any(id => row.StartsWith($"{id}:"))).ToArray();
+    }
+
+    protected abstract Task<string[]> Stored(DbContext context);
 
     /// <summary>
     /// The library's event of the given kind (Created, Updated, Deleted) for a sample row.
@@ -112,7 +118,7 @@ public sealed class Case<T>(Type events, Type getAll, Type service, Func<Guid, s
 
     public override string State(object entity) => state((T)entity);
 
-    public override async Task<string[]> Stored(DbContext context) =>
+    protected override async Task<string[]> Stored(DbContext context) =>
         (await context.Set<T>().AsNoTracking().ToListAsync()).Select(state).Order().ToArray();
 
     public override string ToString() => typeof(T).Name;
