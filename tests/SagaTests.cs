@@ -21,7 +21,7 @@ public sealed class SagaTests(Database database) : IClassFixture<Database>
         foreach (var entity in Case.All)
         {
             var (stored, added) = (Guid.NewGuid(), Guid.NewGuid());
-            await Seed(entity, stored);
+            await Seed(entity, [stored]);
 
             await Runs(harness, entity.Response(mapper, "synced", stored, added));
 
@@ -32,7 +32,8 @@ public sealed class SagaTests(Database database) : IClassFixture<Database>
 
     /// <summary>
     /// Each get-all-ids activity deletes exactly the stored rows whose ids the response lacks (an id
-    /// that is not stored changes nothing), and an empty list deletes them all; the saga goes on.
+    /// that is not stored changes nothing), and an empty list deletes them all; a response that names
+    /// its event leaves the rows of other events. The saga goes on.
     /// </summary>
     [Fact]
     public async Task Id_list_responses_prune_the_rows_they_lack_and_the_saga_goes_on()
@@ -41,14 +42,16 @@ public sealed class SagaTests(Database database) : IClassFixture<Database>
         var harness = provider.GetRequiredService<ITestHarness>();
         foreach (var entity in Case.All)
         {
-            var (kept, dropped, alsoDropped) = (Guid.NewGuid(), Guid.NewGuid(), Guid.NewGuid());
-            await Seed(entity, kept, dropped, alsoDropped);
+            var (kept, dropped, alsoDropped, otherEvent) = (Guid.NewGuid(), Guid.NewGuid(), Guid.NewGuid(), Guid.NewGuid());
+            await Seed(entity, [kept, dropped, alsoDropped]);
+            await Seed(entity, [otherEvent], eventId: Guid.NewGuid());
+            string[] others = entity.Scoped ? [$"{otherEvent}:seeded"] : [];
 
             await Runs(harness, entity.IdsResponse(kept, Guid.NewGuid()));
-            Assert.Equal([$"{kept}:seeded"], await entity.Stored(database));
+            Assert.Equal(others.Append($"{kept}:seeded").Order(), await entity.Stored(database));
 
             await Runs(harness, entity.IdsResponse());
-            Assert.Empty(await entity.Stored(database));
+            Assert.Equal(others, await entity.Stored(database));
         }
     }
 
@@ -59,10 +62,16 @@ public sealed class SagaTests(Database database) : IClassFixture<Database>
         Assert.NotNull(await harness.GetSagaStateMachineHarness<SyncStateMachine, SagaState>().Exists(saga, m => m.Synced));
     }
 
-    private async Task Seed(Case entity, params Guid[] ids)
+    private async Task Seed(Case entity, Guid[] ids, Guid? eventId = null)
     {
         await using var context = database.Context();
-        context.AddRange(ids.Select(id => entity.Sample(id, "seeded")));
+        var rows = ids.Select(id => entity.Sample(id, "seeded")).ToList();
+        if (eventId != null)
+        {
+            rows.ForEach(row => row.GetType().GetProperty("EventId")!.SetValue(row, eventId));
+        }
+
+        context.AddRange(rows);
         await context.SaveChangesAsync();
     }
 }

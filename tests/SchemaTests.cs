@@ -1,6 +1,7 @@
 using dalrimex.Programme.Core.Domain.Activities;
 using dalrimex.Programme.Core.Domain.Clashes;
 using dalrimex.Programme.Core.Domain.Numberings;
+using dalrimex.Programme.Core.Domain.SearchFilters;
 using dalrimex.Programme.Core.Domain.Sessions;
 using dalrimex.Programme.Core.Domain.TagTypes;
 using dalrimex.Programme.Core.Persistence;
@@ -67,6 +68,25 @@ public sealed class SchemaTests(Database database) : IClassFixture<Database>
     {
         await Refused(new Session { Id = Guid.NewGuid(), EventId = Case.EventId, Key = "talk 01" }, "chk_session_key");
         await Refused(new Presentation { Id = Guid.NewGuid(), EventId = Case.EventId, Key = "talk 01", Title = "t" }, "chk_presentation_key");
+    }
+
+    /// <summary>
+    /// A search filter's scope and name are unique within its event: another event may reuse them.
+    /// </summary>
+    [Fact]
+    public async Task Search_filter_names_are_unique_per_event_and_scope()
+    {
+        var (first, second) = (Guid.NewGuid(), Guid.NewGuid());
+        await using (var context = database.Context())
+        {
+            context.AddRange(Filter(first), Filter(second));
+            await context.SaveChangesAsync();
+        }
+
+        await Refused(Filter(first), "IX_SearchFilter_EventId_Scope_Name");
+
+        static SearchFilter Filter(Guid eventId) =>
+            new() { Id = Guid.NewGuid(), EventId = eventId, Scope = SearchFilterScope.Session, Name = "Mine", Value = "{}" };
     }
 
     private async Task Refused(object row, string constraint)

@@ -94,7 +94,20 @@ public abstract class Case(Type events, Type getAll, Type service)
         WithData(getAll.GetNestedType("Response")!,
             ids.Select(id => Map(mapper, Sample(id, label), getAll.GetNestedType("Data")!)));
 
-    public object IdsResponse(params Guid[] ids) => WithData(getAll.GetNestedType("IdsResponse")!, ids.Cast<object>());
+    /// <summary>
+    /// Whether the library's get-all-ids response names the event that its list belongs to.
+    /// </summary>
+    public bool Scoped => getAll.GetNestedType("IdsResponse")!.GetProperty("EventId") != null;
+
+    /// <summary>
+    /// The library's get-all-ids response holding the ids, of the samples' event where it names one.
+    /// </summary>
+    public object IdsResponse(params Guid[] ids)
+    {
+        var response = WithData(getAll.GetNestedType("IdsResponse")!, ids.Cast<object>());
+        response.GetType().GetProperty("EventId")?.SetValue(response, EventId);
+        return response;
+    }
 
     private static object Map(IMapper mapper, object sample, Type message) => mapper.Map(sample, sample.GetType(), message);
 

@@ -1,7 +1,7 @@
 namespace dalrimex.Programme.Core.Domain.SearchFilters;
 
 /// <summary>
-/// Scope and Name together are unique in the database.
+/// EventId, Scope and Name together are unique in the database.
 /// </summary>
 public interface ISearchFilter
 {

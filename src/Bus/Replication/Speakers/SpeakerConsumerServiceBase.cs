@@ -45,7 +45,7 @@ public class SpeakerConsumerServiceBase<TSpeaker> : ISpeakerConsumerService wher
         return entity;
     }
 
-    public virtual async Task<(IEnumerable<ISpeaker>, IEnumerable<ISpeaker>)> AddOrUpdateRangeAsync<TMessage, TData>(
+    public virtual async Task<(IEnumerable<ISpeaker> Added, IEnumerable<ISpeaker> Updated)> AddOrUpdateRangeAsync<TMessage, TData>(
         TMessage message, CancellationToken cancellationToken)
         where TMessage : IDataMessage<TData>
         where TData : ISpeaker

@@ -16,7 +16,13 @@ public static class ChairGetAll
     /// <summary>
     /// Carries only chair IDs, for callers that need no full chair records.
     /// </summary>
-    public sealed record IdsResponse: EntityResponseGetAllBase<Guid>;
+    public sealed record IdsResponse: EntityResponseGetAllBase<Guid>
+    {
+        /// <summary>
+        /// The EventId of the IdsCommand answered; null when the list holds the ids of every event.
+        /// </summary>
+        public Guid? EventId { get; init; }
+    }
 
     public sealed record Command : IEventScopedCommand, ISinceFilteredCommand
     {

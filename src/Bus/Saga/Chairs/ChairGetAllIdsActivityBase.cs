@@ -7,7 +7,8 @@ namespace dalrimex.Programme.Core.Bus.Saga.Chairs
 	using Microsoft.EntityFrameworkCore;
 
 	/// <summary>
-	/// Deletes stored chairs whose identifiers are missing from the other system's full list.
+	/// Deletes stored chairs whose identifiers are missing from the other system's full list (of the
+	/// response's event, when it names one).
 	/// </summary>
 	public class ChairGetAllIdsActivityBase<TChair> : ActivityBase<SagaState, ChairGetAll.IdsResponse>
 		where TChair : class, IChair
@@ -21,14 +22,17 @@ namespace dalrimex.Programme.Core.Bus.Saga.Chairs
 
 		public override async Task Execute(BehaviorContext<SagaState, ChairGetAll.IdsResponse> context, IBehavior<SagaState, ChairGetAll.IdsResponse> next)
 		{
-			// Reads identifiers untracked, since only the difference is needed here.
+			// Reads identifiers untracked, since only the difference is needed here; a list of one
+			// event is compared with that event's chairs only.
 			var dbIds = await _dbContext
 											.Set<TChair>()
 											.AsNoTracking()
+											.Where(x => context.Message.EventId == null || x.EventId == context.Message.EventId)
 											.Select(x => x.Id)
 											.ToListAsync(context.CancellationToken);
 
-			// Stored minus received; if the received list is empty, all chairs are removed.
+			// Stored minus received; if the received list is empty, all chairs of its event (of every
+			// event when it names none) are removed.
 			var entitiesToRemove = _dbContext.Set<TChair>()
 																				.Where(x => dbIds
 																											.Except(context.Message.Data).Contains(x.Id));

@@ -21,8 +21,14 @@ public static class RoomGetAll
     /// </summary>
     public sealed record IdsResponse : EntityResponseGetAllBase<Guid>
     {
+        /// <summary>
+        /// The EventId of the IdsCommand answered; null when the list holds the ids of every event.
+        /// </summary>
+        public Guid? EventId { get; init; }
+
         private IdsResponse(IdsResponse original) : base(original)
         {
+            EventId = original.EventId;
         }
 
         public IdsResponse() : base()

@@ -7,8 +7,8 @@ using dalrimex.Programme.Core.Domain.Rooms;
 namespace dalrimex.Programme.Core.Bus.Saga.Rooms;
 
 /// <summary>
-/// Deletes local rooms whose Ids the central Id list no longer contains; Ids in the message that
-/// are not stored locally are ignored.
+/// Deletes local rooms (of the message's event, when it names one) whose Ids the central Id list no
+/// longer contains; Ids in the message that are not stored locally are ignored.
 /// </summary>
 public class RoomGetAllIdsActivityBase<TRoom> : ActivityBase<SagaState, RoomGetAll.IdsResponse> where TRoom : class, IRoom
 {
@@ -18,10 +18,11 @@ public class RoomGetAllIdsActivityBase<TRoom> : ActivityBase<SagaState, RoomGetA
 
     public override async Task Execute(BehaviorContext<SagaState, RoomGetAll.IdsResponse> context, IBehavior<SagaState, RoomGetAll.IdsResponse> next)
     {
-        // All local Ids are loaded first, so the set difference is worked out against the whole
-        // table.
+        // All local Ids (of the response's event, when it names one) are loaded first, so the set
+        // difference is worked out against them.
         List<Guid> dbIds = await _dbContext.Set<TRoom>()
              .AsNoTracking()
+             .Where(x => context.Message.EventId == null || x.EventId == context.Message.EventId)
              .Select(x => x.Id)
              .ToListAsync(context.CancellationToken);
 

@@ -24,7 +24,13 @@ public static class SessionGetAll
 
     [GenerateOpenApiSchema]
     public sealed record IdsResponse
-        : EntityResponseGetAllBase<Guid>;
+        : EntityResponseGetAllBase<Guid>
+    {
+        /// <summary>
+        /// The EventId of the IdsCommand answered; null when the list holds the ids of every event.
+        /// </summary>
+        public Guid? EventId { get; init; }
+    }
 
     [GenerateOpenApiSchema]
     public sealed record Command

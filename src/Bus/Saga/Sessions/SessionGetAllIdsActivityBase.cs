@@ -7,8 +7,8 @@ using dalrimex.Programme.Core.Domain.Sessions;
 namespace dalrimex.Programme.Core.Bus.Saga.Sessions;
 
 /// <summary>
-/// Deletes local sessions whose Ids are absent from the central Id list in the message, so the
-/// local table keeps only sessions the central records still list.
+/// Deletes local sessions whose Ids are absent from the central Id list in the message (of its
+/// event, when it names one), so the local table keeps only sessions the central records still list.
 /// </summary>
 public class SessionGetAllIdsActivityBase<TSession> : ActivityBase<SagaState, SessionGetAll.IdsResponse> where TSession : class, ISession
 {
@@ -20,6 +20,7 @@ public class SessionGetAllIdsActivityBase<TSession> : ActivityBase<SagaState, Se
     {
         List<Guid> dbIds = await _dbContext.Set<TSession>()
              .AsNoTracking()
+             .Where(x => context.Message.EventId == null || x.EventId == context.Message.EventId)
              .Select(x => x.Id)
              .ToListAsync(context.CancellationToken);
 
@@ -27,7 +28,8 @@ public class SessionGetAllIdsActivityBase<TSession> : ActivityBase<SagaState, Se
         IQueryable<TSession> query = _dbContext.Set<TSession>()
             .Where(x => dbIds.Except(context.Message.Data).Contains(x.Id));
 
-        // An empty Data list removes every local session.
+        // An empty Data list removes every local session of the message's event (of every event
+        // when it names none).
         _dbContext.RemoveRange(query);
         await _dbContext.SaveChangesAsync(context.CancellationToken);
 

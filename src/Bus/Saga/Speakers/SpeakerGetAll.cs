@@ -25,7 +25,13 @@ public static class SpeakerGetAll
 	/// <summary>
 	/// Response containing all speaker-IDs associated with an event-ID
 	/// </summary>
-	public sealed record IdsResponse : EntityResponseGetAllBase<Guid>;
+	public sealed record IdsResponse : EntityResponseGetAllBase<Guid>
+	{
+		/// <summary>
+		/// The EventId of the IdsCommand answered; null when the list holds the ids of every event.
+		/// </summary>
+		public Guid? EventId { get; init; }
+	}
 	/// <summary>
 	/// Request all speakers associated with a particular event-ID
 	/// </summary>

@@ -21,10 +21,13 @@ public class SpeakerGetAllIdsActivityBase<TSpeaker> : dalrimex.Bus.Saga.Activity
 
     public override async Task Execute(BehaviorContext<SagaState, SpeakerGetAll.IdsResponse> context, IBehavior<SagaState, SpeakerGetAll.IdsResponse> next)
     {
-        var dbIds = await _dbContext.Set<TSpeaker>().AsNoTracking().Select(x => x.Id).ToListAsync(context.CancellationToken);
+        var dbIds = await _dbContext.Set<TSpeaker>().AsNoTracking()
+            .Where(x => context.Message.EventId == null || x.EventId == context.Message.EventId)
+            .Select(x => x.Id).ToListAsync(context.CancellationToken);
 
-        // Local identifiers minus the incoming ones. With local {1,2,3} and incoming {2,3},
-        // speaker 1 is removed; an empty incoming list removes every speaker.
+        // Local identifiers (of the response's event, when it names one) minus the incoming ones.
+        // With local {1,2,3} and incoming {2,3}, speaker 1 is removed; an empty incoming list removes
+        // every speaker of that event (of every event when it names none).
         var q = _dbContext.Set<TSpeaker>().Where(x => dbIds.Except(context.Message.Data).Contains(x.Id));
 
         _dbContext.RemoveRange(q);

@@ -21,10 +21,13 @@ public class TagGetAllIdsActivityBase<TTag> : dalrimex.Bus.Saga.ActivityBase<Sag
 
     public override async Task Execute(BehaviorContext<SagaState, TagGetAll.IdsResponse> context, IBehavior<SagaState, TagGetAll.IdsResponse> next)
     {
-        var dbIds = await _dbContext.Set<TTag>().AsNoTracking().Select(x => x.Id).ToListAsync(context.CancellationToken);
+        var dbIds = await _dbContext.Set<TTag>().AsNoTracking()
+            .Where(x => context.Message.EventId == null || x.EventId == context.Message.EventId)
+            .Select(x => x.Id).ToListAsync(context.CancellationToken);
 
-        // Local identifiers minus the incoming ones. With local {1,2,3} and incoming {2,3}, tag 1
-        // is removed; an empty incoming list removes every tag.
+        // Local identifiers (of the response's event, when it names one) minus the incoming ones.
+        // With local {1,2,3} and incoming {2,3}, tag 1 is removed; an empty incoming list removes
+        // every tag of that event (of every event when it names none).
         var q = _dbContext.Set<TTag>().Where(x => dbIds.Except(context.Message.Data).Contains(x.Id));
 
         _dbContext.RemoveRange(q);
