@@ -53,10 +53,8 @@ public abstract class PresentationConfiguration<TPresentation>
 
     protected void ConfigureEntity(EntityTypeBuilder<TPresentation> builder)
     {
-        // Id is boxed to object for the key expression, so the key works whatever Id's declared
-        // type is.
         builder
-            .HasKey(t => (object)t.Id);
+            .HasKey(t => t.Id);
 
         // Id is filled by uuid_generate_v4() in the database when an insert leaves it out.
         builder

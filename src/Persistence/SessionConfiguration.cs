@@ -31,7 +31,7 @@ namespace dalrimex.Programme.Core.Persistence
         /// </summary>
         protected void ConfigureEntity(EntityTypeBuilder<TSession> builder)
         {
-            builder.HasKey(t => (object)t.Id);
+            builder.HasKey(t => t.Id);
 
             builder
                 .Property(t => t.Id)

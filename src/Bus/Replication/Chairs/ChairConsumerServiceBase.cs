@@ -122,13 +122,12 @@ public class ChairConsumerServiceBase<TChair> :
     public virtual async Task<bool> RemoveRangeAsync(IEnumerable<Guid> ids,
         CancellationToken cancellationToken)
     {
-        DbContext dbContext = DbContext;
         List<IChair> dbEntities = await DbContext.Set<TChair>()
             .WithSpecification(new ChairByIdSpec(ids))
             .ToListAsync(cancellationToken);
         // Ids with no stored chair are skipped. An empty list removes nothing, but the save still
         // runs.
-        dbContext.RemoveRange(dbEntities);
+        DbContext.RemoveRange(dbEntities);
 
         await DbContext.SaveChangesAsync(cancellationToken);
 

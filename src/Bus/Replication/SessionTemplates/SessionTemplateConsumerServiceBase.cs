@@ -34,7 +34,7 @@ public class SessionTemplateConsumerServiceBase<TSessionTemplate> : ISessionTemp
             // No stored copy yet, so a new entity is mapped from the message and tracked for
             // insert.
             sessiontemplate = Mapper.Map<TSessionTemplate>(message);
-            await DbContext.AddAsync(sessiontemplate!, cancellationToken);
+            await DbContext.AddAsync(sessiontemplate, cancellationToken);
         }
         else
         {
@@ -51,16 +51,14 @@ public class SessionTemplateConsumerServiceBase<TSessionTemplate> : ISessionTemp
     {
         // One query loads every existing row whose Id appears in the message; an empty Data yields
         // no rows and nothing is saved.
-        var sessiontemplates = await DbContext.Set<TSessionTemplate>()
+        var dbEntities = await DbContext.Set<TSessionTemplate>()
             .Where(x => message.Data.Select(d => d.Id).Contains(x.Id))
             .ToListAsync(cancellationToken);
-
-        var dbEntities = sessiontemplates as List<TSessionTemplate>;
 
         // Deferred query: it is enumerated once by the mapper and again by Except, and checks
         // against dbEntities each time.
         var entitiesToInsert = message.Data
-            .Where(x => !dbEntities!.Exists(y => x.Id == y.Id));
+            .Where(x => !dbEntities.Exists(y => x.Id == y.Id));
 
         var insertedEntities = Mapper.Map<IEnumerable<TSessionTemplate>>(entitiesToInsert).ToList();
 
@@ -74,7 +72,7 @@ public class SessionTemplateConsumerServiceBase<TSessionTemplate> : ISessionTemp
         {
             // First cannot miss here, since every item reaching this loop had a matching Id among
             // the loaded entities.
-            var item = dbEntities!.First(s => s.Id == entityToUpdate.Id);
+            var item = dbEntities.First(s => s.Id == entityToUpdate.Id);
             Mapper.Map(entityToUpdate, item);
             updatedEntities.Add(item);
         }
@@ -95,7 +93,7 @@ public class SessionTemplateConsumerServiceBase<TSessionTemplate> : ISessionTemp
 
         if (sessiontemplate != null)
         {
-            DbContext.Remove(sessiontemplate!);
+            DbContext.Remove(sessiontemplate);
             await DbContext.SaveChangesAsync(cancellationToken);
         }
 
@@ -106,13 +104,12 @@ public class SessionTemplateConsumerServiceBase<TSessionTemplate> : ISessionTemp
 
     public virtual async Task<bool> RemoveRangeAsync(IEnumerable<Guid> ids, CancellationToken cancellationToken)
     {
-        var dbContext = DbContext;
         var sessiontemplates =
             await DbContext.Set<TSessionTemplate>().WithSpecification(new SessionTemplateByIdSpec(ids))
             .ToListAsync(cancellationToken);
 
         // An empty match list still saves, which then writes nothing.
-        dbContext.RemoveRange(sessiontemplates);
+        DbContext.RemoveRange(sessiontemplates);
         await DbContext.SaveChangesAsync(cancellationToken);
 
         return true;

@@ -98,12 +98,11 @@ public class SpeakerConsumerServiceBase<TSpeaker> : ISpeakerConsumerService wher
 
     public virtual async Task<bool> RemoveRangeAsync(IEnumerable<Guid> ids, CancellationToken cancellationToken)
     {
-        var dbContext = DbContext;
-        var entity = await DbContext.Set<TSpeaker>()
+        var entities = await DbContext.Set<TSpeaker>()
             .WithSpecification(new SpeakerByIdSpec(ids))
             .ToListAsync(cancellationToken);
 
-        dbContext.RemoveRange(entity);
+        DbContext.RemoveRange(entities);
 
         await DbContext.SaveChangesAsync(cancellationToken);
 

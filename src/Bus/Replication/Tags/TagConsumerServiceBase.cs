@@ -96,10 +96,9 @@ public class TagConsumerServiceBase<TTag>(DbContext dbContext, IMapper mapper) :
     /// <inheritdoc />
     public virtual async Task<bool> RemoveRangeAsync(IEnumerable<Guid> ids, CancellationToken cancellationToken)
     {
-        var dbContext = DbContext;
         // Ids with no stored row are ignored, and an empty id list still calls SaveChangesAsync.
         var dbEntities = await DbContext.Set<TTag>().WithSpecification(new TagByIdSpec(ids)).ToListAsync(cancellationToken);
-        dbContext.RemoveRange(dbEntities);
+        DbContext.RemoveRange(dbEntities);
         await DbContext.SaveChangesAsync(cancellationToken);
         return true;
     }

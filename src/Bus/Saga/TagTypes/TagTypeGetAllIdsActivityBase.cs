@@ -43,7 +43,7 @@ public class TagTypeGetAllIdsActivityBase<TTagType> : ActivityBase<SagaState, Ta
         // Rows whose id is stored locally but missing from the reply are selected. For example,
         // stored ids A, B, C against a reply of A, C remove only B. If the reply holds no ids,
         // every tag type goes.
-        var entitiesToRemove = _dbContext.Set<TTagType>().Where(x => dbIds.Except(context.Message.Data!).Contains(x.Id));
+        var entitiesToRemove = _dbContext.Set<TTagType>().Where(x => dbIds.Except(context.Message.Data).Contains(x.Id));
 
         _dbContext.RemoveRange(entitiesToRemove);
 
