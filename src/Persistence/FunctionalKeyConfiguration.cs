@@ -24,9 +24,8 @@ public abstract class FunctionalKeyConfiguration<TFunctionalKey> : IEntityTypeCo
     {
         builder.HasKey(t => t.Id);
 
-        // Unique per OperationId and EntityType, so each pair has a single counter row. The
-        // anonymous member name does not change the indexed column, OperationId.
-        builder.HasIndex(t => new {EventId = t.OperationId, t.EntityType}).IsUnique();
+        // Unique per OperationId and EntityType, so each pair has a single counter row.
+        builder.HasIndex(t => new {t.OperationId, t.EntityType}).IsUnique();
 
         builder
             .Property(t => t.Id)

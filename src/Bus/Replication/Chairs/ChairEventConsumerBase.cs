@@ -60,10 +60,9 @@ namespace dalrimex.Programme.Core.Bus.Replication.Chairs
         }
 
         /// <summary>
-        /// The result splits the batch into Success and Failure, so one batch can be partly
-        /// applied.
+        /// The result splits the batch into the chairs added and the chairs updated.
         /// </summary>
-        public class BulkCreated : MessageConsumerBase<ChairEvent.BulkCreated, (IEnumerable<Domain.Chairs.IChair> Success, IEnumerable<Domain.Chairs.IChair> Failure)>
+        public class BulkCreated : MessageConsumerBase<ChairEvent.BulkCreated, (IEnumerable<Domain.Chairs.IChair> Added, IEnumerable<Domain.Chairs.IChair> Updated)>
         {
             private IChairConsumerService _consumerService;
             public BulkCreated(SagaBusContext sagaBusContext, IChairConsumerService consumerService) : base(sagaBusContext)
@@ -71,13 +70,13 @@ namespace dalrimex.Programme.Core.Bus.Replication.Chairs
                 _consumerService = consumerService;
             }
 
-            public override Task<(IEnumerable<Domain.Chairs.IChair> Success, IEnumerable<Domain.Chairs.IChair> Failure)> Consume(MassTransit.ConsumeContext<ChairEvent.BulkCreated> context)
+            public override Task<(IEnumerable<Domain.Chairs.IChair> Added, IEnumerable<Domain.Chairs.IChair> Updated)> Consume(MassTransit.ConsumeContext<ChairEvent.BulkCreated> context)
             {
                 return base.Consume(context, (ctx) => _consumerService.AddOrUpdateRangeAsync<ChairEvent.BulkCreated, ChairEvent.Created>(ctx.Message, ctx.CancellationToken));
             }
         }
 
-        public class BulkUpdated : MessageConsumerBase<ChairEvent.BulkUpdated, (IEnumerable<Domain.Chairs.IChair> Success, IEnumerable<Domain.Chairs.IChair> Failure)>
+        public class BulkUpdated : MessageConsumerBase<ChairEvent.BulkUpdated, (IEnumerable<Domain.Chairs.IChair> Added, IEnumerable<Domain.Chairs.IChair> Updated)>
         {
             private IChairConsumerService _consumerService;
             public BulkUpdated(SagaBusContext sagaBusContext, IChairConsumerService consumerService) : base(sagaBusContext)
@@ -85,7 +84,7 @@ namespace dalrimex.Programme.Core.Bus.Replication.Chairs
                 _consumerService = consumerService;
             }
 
-            public override Task<(IEnumerable<Domain.Chairs.IChair> Success, IEnumerable<Domain.Chairs.IChair> Failure)> Consume(MassTransit.ConsumeContext<ChairEvent.BulkUpdated> context)
+            public override Task<(IEnumerable<Domain.Chairs.IChair> Added, IEnumerable<Domain.Chairs.IChair> Updated)> Consume(MassTransit.ConsumeContext<ChairEvent.BulkUpdated> context)
             {
                 // Bulk updates use the same add-or-update call as bulk creates; only the batch and
                 // item event types passed as type arguments differ.

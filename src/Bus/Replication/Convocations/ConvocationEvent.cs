@@ -4,7 +4,7 @@ using dalrimex.Programme.Core.Domain.Convocations;
 namespace dalrimex.Programme.Core.Bus.Replication.Convocations;
 
 /// <summary>
-/// Messages sent when a speaker is assigned to or removed from a session, singly or as a batch.
+/// Messages sent when a participant is convoked to or removed from a session, singly or as a batch.
 /// </summary>
 public static class ConvocationEvent
 {

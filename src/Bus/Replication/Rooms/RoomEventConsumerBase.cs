@@ -59,14 +59,13 @@ public static class RoomEventConsumerBase
     /// Base consumer for <see cref="RoomEvent.BulkCreated"/>
     /// </summary>
     public class BulkCreated(SagaBusContext sagaBusContext, IRoomConsumerService consumerService) 
-        : MessageConsumerBase<RoomEvent.BulkCreated, (IEnumerable<IRoom> Saved, IEnumerable<IRoom> Failed)>(sagaBusContext)
+        : MessageConsumerBase<RoomEvent.BulkCreated, (IEnumerable<IRoom> Added, IEnumerable<IRoom> Updated)>(sagaBusContext)
     {
         /// <summary>
         /// The second type argument names the single-item event contained in the batch; results
-        /// come back split into saved and failed rooms, so part of a batch can fail without hiding
-        /// the rooms that were saved.
+        /// come back split into added and updated rooms.
         /// </summary>
-        public override Task<(IEnumerable<IRoom> Saved, IEnumerable<IRoom> Failed)> Consume(
+        public override Task<(IEnumerable<IRoom> Added, IEnumerable<IRoom> Updated)> Consume(
             ConsumeContext<RoomEvent.BulkCreated> context) => Consume(context,
             ctx => consumerService.AddOrUpdateRangeAsync<RoomEvent.BulkCreated, RoomEvent.Created>
                 (ctx.Message, ctx.CancellationToken));
@@ -76,12 +75,12 @@ public static class RoomEventConsumerBase
     /// Base consumer for <see cref="RoomEvent.BulkUpdated"/>
     /// </summary>
     public class BulkUpdated(SagaBusContext sagaBusContext, IRoomConsumerService consumerService) 
-        : MessageConsumerBase<RoomEvent.BulkUpdated, (IEnumerable<IRoom> Saved, IEnumerable<IRoom> Failed)>(sagaBusContext)
+        : MessageConsumerBase<RoomEvent.BulkUpdated, (IEnumerable<IRoom> Added, IEnumerable<IRoom> Updated)>(sagaBusContext)
     {
         /// <summary>
         /// Same split result as BulkCreated, with Updated as the item type.
         /// </summary>
-        public override Task<(IEnumerable<IRoom> Saved, IEnumerable<IRoom> Failed)> Consume(
+        public override Task<(IEnumerable<IRoom> Added, IEnumerable<IRoom> Updated)> Consume(
             ConsumeContext<RoomEvent.BulkUpdated> context) => Consume(context,
             ctx => consumerService.AddOrUpdateRangeAsync<RoomEvent.BulkUpdated, RoomEvent.Updated>
                 (ctx.Message, ctx.CancellationToken));

@@ -26,25 +26,25 @@ public class SessionTemplateConsumerServiceBase<TSessionTemplate> : ISessionTemp
 
     public virtual async Task<ISessionTemplate> AddOrUpdateAsync<TMessage>(TMessage message, CancellationToken cancellationToken) where TMessage : ISessionTemplate
     {
-        var sessiontemplate = await DbContext.Set<TSessionTemplate>().WithSpecification(new SessionTemplateByIdSpec(message.Id))
+        var sessionTemplate = await DbContext.Set<TSessionTemplate>().WithSpecification(new SessionTemplateByIdSpec(message.Id))
             .FirstOrDefaultAsync(cancellationToken) as ISessionTemplate;
 
-        if (sessiontemplate == null)
+        if (sessionTemplate == null)
         {
             // No stored copy yet, so a new entity is mapped from the message and tracked for
             // insert.
-            sessiontemplate = Mapper.Map<TSessionTemplate>(message);
-            await DbContext.AddAsync(sessiontemplate, cancellationToken);
+            sessionTemplate = Mapper.Map<TSessionTemplate>(message);
+            await DbContext.AddAsync(sessionTemplate, cancellationToken);
         }
         else
         {
             // Maps onto the tracked instance so change tracking records the update.
-            Mapper.Map(message, sessiontemplate);
+            Mapper.Map(message, sessionTemplate);
         }
 
         await DbContext.SaveChangesAsync(cancellationToken);
 
-        return sessiontemplate;
+        return sessionTemplate;
     }
 
     public virtual async Task<(IEnumerable<ISessionTemplate> InsertedEntities, IEnumerable<ISessionTemplate> UpdatedEntities)> AddOrUpdateRangeAsync<TMessage, TData>(TMessage message, CancellationToken cancellationToken) where TMessage : IDataMessage<TData> where TData : ISessionTemplate
@@ -88,12 +88,12 @@ public class SessionTemplateConsumerServiceBase<TSessionTemplate> : ISessionTemp
 
     public virtual async Task<bool> RemoveAsync(Guid id, CancellationToken cancellationToken)
     {
-        var sessiontemplate = await DbContext.Set<TSessionTemplate>().WithSpecification(new SessionTemplateByIdSpec(id))
+        var sessionTemplate = await DbContext.Set<TSessionTemplate>().WithSpecification(new SessionTemplateByIdSpec(id))
             .FirstOrDefaultAsync(cancellationToken);
 
-        if (sessiontemplate != null)
+        if (sessionTemplate != null)
         {
-            DbContext.Remove(sessiontemplate);
+            DbContext.Remove(sessionTemplate);
             await DbContext.SaveChangesAsync(cancellationToken);
         }
 
@@ -104,12 +104,12 @@ public class SessionTemplateConsumerServiceBase<TSessionTemplate> : ISessionTemp
 
     public virtual async Task<bool> RemoveRangeAsync(IEnumerable<Guid> ids, CancellationToken cancellationToken)
     {
-        var sessiontemplates =
+        var sessionTemplates =
             await DbContext.Set<TSessionTemplate>().WithSpecification(new SessionTemplateByIdSpec(ids))
             .ToListAsync(cancellationToken);
 
         // An empty match list still saves, which then writes nothing.
-        DbContext.RemoveRange(sessiontemplates);
+        DbContext.RemoveRange(sessionTemplates);
         await DbContext.SaveChangesAsync(cancellationToken);
 
         return true;

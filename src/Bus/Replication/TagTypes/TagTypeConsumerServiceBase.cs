@@ -49,8 +49,8 @@ public class TagTypeConsumerServiceBase<TTagType>(DbContext dbContext, IMapper m
         // Deferred query: it is evaluated again by Except and by the mapping below, each time
         // against the loaded dbEntities list.
         var toAdd = message.Data.Where(x => !dbEntities.Exists(y => x.Id == y.Id));
-        var items = Mapper.Map<IEnumerable<TTagType>>(toAdd);
-        var unmatched = new List<TTagType>();
+        var newEntities = Mapper.Map<IEnumerable<TTagType>>(toAdd);
+        var updatedEntities = new List<TTagType>();
         // Except relies on the message items' own equality, so items already chosen for insert are
         // skipped and the rest are updated in place.
         foreach (var entityToUpdate in message.Data.Except(toAdd))
@@ -60,11 +60,11 @@ public class TagTypeConsumerServiceBase<TTagType>(DbContext dbContext, IMapper m
             Mapper.Map(entityToUpdate, entity);
             // Tracked entities pick up the mapped values, so the single save below writes both
             // inserts and updates.
-            unmatched.Add(entity);
+            updatedEntities.Add(entity);
         }
-        await DbContext.AddRangeAsync(items, cancellationToken);
+        await DbContext.AddRangeAsync(newEntities, cancellationToken);
         await DbContext.SaveChangesAsync(cancellationToken);
-        return (Items: items, UnmatchedItems: unmatched);
+        return (newEntities, updatedEntities);
     }
 
     public virtual async Task<bool> RemoveAsync(Guid id, CancellationToken cancellationToken)
@@ -85,12 +85,12 @@ public class TagTypeConsumerServiceBase<TTagType>(DbContext dbContext, IMapper m
 
     public virtual async Task<bool> RemoveRangeAsync(IEnumerable<Guid> ids, CancellationToken cancellationToken)
     {
-        var entites = await DbContext
+        var entities = await DbContext
                     .Set<TTagType>()
                     .WithSpecification(new Domain.TagTypes.Specifications.TagTypeByIdSpec(ids))
             .ToListAsync(cancellationToken);
         // An empty id list matches nothing, and the save then writes no changes.
-        DbContext.RemoveRange(entites);
+        DbContext.RemoveRange(entities);
         await DbContext.SaveChangesAsync(cancellationToken);
         return true;
     }

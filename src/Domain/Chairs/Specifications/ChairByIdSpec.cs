@@ -24,7 +24,7 @@ public class ChairByIdSpec : Specification<IChair>
     /// <summary>
     /// Constructor for a chair by id specification.
     /// </summary>
-    /// <param name="ids">Te ids for the chair.</param>
+    /// <param name="ids">The ids for the chair.</param>
     public ChairByIdSpec(IEnumerable<Guid> ids)
     {
         // The ids become an IN filter, so duplicate ids return each chair once and an empty

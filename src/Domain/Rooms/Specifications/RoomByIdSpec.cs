@@ -24,7 +24,7 @@ public class RoomByIdSpec : Specification<IRoom>
     /// <summary>
     /// Constructor for a room by id specification.
     /// </summary>
-    /// <param name="ids">Te ids for the room.</param>
+    /// <param name="ids">The ids for the room.</param>
     public RoomByIdSpec(IEnumerable<Guid> ids)
     {
         // The ids become an IN filter, so duplicates are harmless and an empty sequence returns no

@@ -24,7 +24,7 @@ public sealed class SessionTemplateByIdSpec : Specification<ISessionTemplate>
     /// <summary>
     /// Constructor for a session template by id specification.
     /// </summary>
-    /// <param name="ids">Te ids for the session template.</param>
+    /// <param name="ids">The ids for the session template.</param>
     public SessionTemplateByIdSpec(IEnumerable<Guid> ids)
     {
         // The ids become an IN filter, so repeated ids give one row each and an empty sequence
