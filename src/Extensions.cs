@@ -1,4 +1,5 @@
 using dalrimex.Core.Extensions.Persistence;
+using dalrimex.Programme.Core.Configuration;
 using dalrimex.Programme.Core.Domain.Activities;
 using dalrimex.Programme.Core.Domain.Clashes;
 using dalrimex.Programme.Core.Domain.Numberings;
@@ -20,22 +21,22 @@ public static class Extensions
     /// The whole "schema.Name" string goes through ToSnakeCase, so the schema is converted together
     /// with the type name.
     /// </summary>
-    public static void RegisterProgrammeEnums(this NpgsqlDataSourceBuilder builder, string schema = "programme")
+    public static void RegisterProgrammeEnums(this NpgsqlDataSourceBuilder builder, string schema = Constants.Postgres.Schema)
     {
-        builder.MapEnum<DatePartUsed>($"{NpgSqlExtensions.ToSnakeCase(schema + ".DatePartUsed")}");
-        builder.MapEnum<ActivityInvitationStatus>($"{NpgSqlExtensions.ToSnakeCase(schema + ".ActivityInvitationStatus")}");
-        builder.MapEnum<ProgrammeRole>($"{NpgSqlExtensions.ToSnakeCase(schema + ".ProgrammeRole")}");
-        builder.MapEnum<ProgrammeEntity>($"{NpgSqlExtensions.ToSnakeCase(schema + ".ProgrammeEntity")}");
-        builder.MapEnum<ClashType>($"{NpgSqlExtensions.ToSnakeCase(schema + ".ClashType")}");
-        builder.MapEnum<NumberingScope>($"{NpgSqlExtensions.ToSnakeCase(schema + ".NumberingScope")}");
+        builder.MapEnum<DatePartUsed>(NpgSqlExtensions.ToSnakeCase(schema + ".DatePartUsed"));
+        builder.MapEnum<ActivityInvitationStatus>(NpgSqlExtensions.ToSnakeCase(schema + ".ActivityInvitationStatus"));
+        builder.MapEnum<ProgrammeRole>(NpgSqlExtensions.ToSnakeCase(schema + ".ProgrammeRole"));
+        builder.MapEnum<ProgrammeEntity>(NpgSqlExtensions.ToSnakeCase(schema + ".ProgrammeEntity"));
+        builder.MapEnum<ClashType>(NpgSqlExtensions.ToSnakeCase(schema + ".ClashType"));
+        builder.MapEnum<NumberingScope>(NpgSqlExtensions.ToSnakeCase(schema + ".NumberingScope"));
     }
 
     /// <summary>
     /// Only the type name is converted here; the schema is passed separately, exactly as given.
     /// </summary>
-    public static void MapProgrammeEnums(this NpgsqlDbContextOptionsBuilder builder, string schema = "programme")
+    public static void MapProgrammeEnums(this NpgsqlDbContextOptionsBuilder builder, string schema = Constants.Postgres.Schema)
     {
-        builder.MapEnum<DatePartUsed>(NpgSqlExtensions.ToSnakeCase($"DatePartUsed"), schema);
+        builder.MapEnum<DatePartUsed>(NpgSqlExtensions.ToSnakeCase("DatePartUsed"), schema);
         builder.MapEnum<ActivityInvitationStatus>(NpgSqlExtensions.ToSnakeCase("ActivityInvitationStatus"), schema);
         builder.MapEnum<ProgrammeRole>(NpgSqlExtensions.ToSnakeCase("ProgrammeRole"), schema);
         builder.MapEnum<ProgrammeEntity>(NpgSqlExtensions.ToSnakeCase("ProgrammeEntity"), schema);

@@ -36,8 +36,7 @@ public interface IAnomaly : IAuditable
     /// </summary>
     AnomalyType Type { get; set; }
 
-    DateTime?
-        ResolvedDate { get; set; }
+    DateTime? ResolvedDate { get; set; }
 
     string? Comment { get; set; }
 }

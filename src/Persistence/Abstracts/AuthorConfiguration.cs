@@ -18,7 +18,7 @@ public abstract class AuthorConfiguration<TAuthor> : IEntityTypeConfiguration<TA
     /// </summary>
     public virtual void Configure(EntityTypeBuilder<TAuthor> builder)
     {
-        _ = builder.ToTable("Author", "abstract");
+        _ = builder.ToTable(Table.Name, Table.Schema);
         ConfigureEntity(builder);
     }
 
@@ -35,68 +35,65 @@ public abstract class AuthorConfiguration<TAuthor> : IEntityTypeConfiguration<TA
         // extension must be installed in the target database.
         _ = builder
             .Property(t => t.Id)
-            .HasColumnName(nameof(IAuthor.Id))
+            .HasColumnName(Columns.Id)
             .IsRequired()
             .HasDefaultValueSql("uuid_generate_v4()");
 
         _ = builder
             .Property(t => t.EventId)
-            .HasColumnName(nameof(IAuthor.EventId))
+            .HasColumnName(Columns.EventId)
             .IsRequired();
 
         // Properties with no IsRequired call keep EF's default nullability, so these contact
         // fields can be null in the table.
         _ = builder
             .Property(t => t.ExternalReference)
-            .HasColumnName(nameof(IAuthor.ExternalReference));
+            .HasColumnName(Columns.ExternalReference);
 
         _ = builder
             .Property(t => t.Firstname)
-            .HasColumnName(nameof(IAuthor.Firstname));
+            .HasColumnName(Columns.Firstname);
 
         _ = builder
             .Property(t => t.Lastname)
-            .HasColumnName(nameof(IAuthor.Lastname));
+            .HasColumnName(Columns.Lastname);
 
         _ = builder
             .Property(t => t.Email)
-            .HasColumnName(nameof(IAuthor.Email));
+            .HasColumnName(Columns.Email);
 
         _ = builder
             .Property(t => t.Affiliation)
-            .HasColumnName(nameof(IAuthor.Affiliation));
+            .HasColumnName(Columns.Affiliation);
 
         _ = builder
             .Property(t => t.City)
-            .HasColumnName(nameof(IAuthor.City));
+            .HasColumnName(Columns.City);
 
         _ = builder
             .Property(t => t.Country)
-            .HasColumnName(nameof(IAuthor.Country));
+            .HasColumnName(Columns.Country);
 
         // The role flags are independent booleans; nothing here limits how many authors of an
         // event carry each one.
         _ = builder
             .Property(t => t.IsPrimary)
-            .HasColumnName(nameof(IAuthor.IsPrimary))
+            .HasColumnName(Columns.IsPrimary)
             .IsRequired();
 
         _ = builder
             .Property(t => t.IsPresenting)
-            .HasColumnName(nameof(IAuthor.IsPresenting))
+            .HasColumnName(Columns.IsPresenting)
             .IsRequired();
 
         _ = builder
             .Property(t => t.IsCorresponding)
-            .HasColumnName(nameof(IAuthor.IsCorresponding))
+            .HasColumnName(Columns.IsCorresponding)
             .IsRequired();
 
         _ = builder.AddAuditableProperties();
     }
 
-    /// <summary>
-    /// Mirrors the literals passed to ToTable, so change both together.
-    /// </summary>
     internal struct Table
     {
         public const string Schema = "abstract";
