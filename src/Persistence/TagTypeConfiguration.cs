@@ -17,12 +17,7 @@ public abstract class TagTypeConfiguration<TTagType> : IEntityTypeConfiguration<
         public const string Id = nameof(Id);
         public const string EventId = nameof(EventId);
         public const string Label = nameof(Label);
-        /// <summary>
-        /// This column name differs from the property name. The ProgrammeEntity property is stored
-        /// in a column named "ProgrammeEntity", not "EntityType", so renaming the constant changes
-        /// the schema.
-        /// </summary>
-        public const string EntityType = "ProgrammeEntity";
+        public const string ProgrammeEntity = nameof(ProgrammeEntity);
         public const string Order = nameof(Order);
         public const string Min = nameof(Min);
         public const string Max = nameof(Max);
@@ -57,7 +52,7 @@ public abstract class TagTypeConfiguration<TTagType> : IEntityTypeConfiguration<
         builder.Property(t => t.Label).IsRequired()
             .HasColumnName(Columns.Label);
         builder.Property(t => t.ProgrammeEntity).IsRequired()
-            .HasColumnName(Columns.EntityType);
+            .HasColumnName(Columns.ProgrammeEntity);
         // Order is required on tag types, whereas it is optional on tags and groups.
         builder.Property(t => t.Order).IsRequired()
             .HasColumnName(Columns.Order);

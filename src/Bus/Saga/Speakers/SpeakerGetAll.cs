@@ -73,8 +73,8 @@ public static class SpeakerGetAll
 		/// <summary>
 		/// An unset timestamp stays at DateTime.MinValue.
 		/// </summary>
-		public DateTime CreatedAt { get; set; } = default!;
+		public DateTime CreatedAt { get; set; }
 		public string LastModifiedBy { get; set; } = string.Empty;
-		public DateTime LastModifiedAt { get; set; } = default!;
+		public DateTime LastModifiedAt { get; set; }
 	}
 }
